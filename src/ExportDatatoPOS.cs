@@ -29,14 +29,18 @@ namespace Rvt_to_Pos
         /// throws on a repeated id, so the map must be empty when the level loop starts.
         /// </summary>
         private Dictionary<int, string> levelsNameId = new Dictionary<int, string>();
+        public Result Execute(ExternalCommandData revit, ref string message, Autodesk.Revit.DB.ElementSet elements)
+        {
+            return Export(revit.Application);
+        }
+
         /// <summary>
         /// Builds the whole file in memory through Console, then asks for a target path; nothing
         /// touches disk unless the user confirms the save dialog.
         /// </summary>
-        public Result Execute(ExternalCommandData revit, ref string message, Autodesk.Revit.DB.ElementSet elements)
+        public Result Export(UIApplication uiApp)
         {
             
-            UIApplication uiApp = revit.Application;
             UIDocument uidoc = uiApp.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
             Document doc = uidoc.Document;
