@@ -98,10 +98,8 @@ namespace Rvt_to_Pos
                     Console.WriteLine("    Geschoss ={");
                     Console.WriteLine("      Hoehe =0");
                     // The elevation is converted from internal units to millimetres and divided by
-                    // 1000 to give metres; for example 3200 mm becomes "3.2". The "#.###" format
-                    // prints nothing for a zero value, so a level at elevation 0 gets an empty
-                    // Niveau.
-                    Console.WriteLine("      Niveau =" + (Unit.CovertFromAPI(DisplayUnitType.DUT_MILLIMETERS, (i.get_Parameter(BuiltInParameter.LEVEL_ELEV).AsDouble())) / 1000).ToString("#.###"));
+                    // 1000 to give metres; for example 3200 mm becomes "3.2", and 0 stays "0".
+                    Console.WriteLine("      Niveau =" + (Unit.CovertFromAPI(DisplayUnitType.DUT_MILLIMETERS, (i.get_Parameter(BuiltInParameter.LEVEL_ELEV).AsDouble())) / 1000).ToString("0.###"));
                     Console.WriteLine("    }");
                     Console.WriteLine("  }");
                     // The entry is registered here so that later slabs and line supports can refer
@@ -204,8 +202,8 @@ namespace Rvt_to_Pos
                     Console.WriteLine("      Y =0.000000");
                     ElementId levelId = e.LevelId;
                     Element levelElement = doc.GetElement(levelId);
-                    double z = (levelElement as Level).Elevation / 1000;
-                    Console.WriteLine("      Z =" + (Unit.CovertFromAPI(DisplayUnitType.DUT_MILLIMETERS, z) / 1000).ToString("0.###"));
+                    double z = Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, (levelElement as Level).Elevation);
+                    Console.WriteLine("      Z =" + z.ToString("0.###"));
                     Console.WriteLine("      dr =0.500000");
                     Console.WriteLine("      ds =0.500000");
                     Console.WriteLine("      W =0.000000");
@@ -874,13 +872,13 @@ namespace Rvt_to_Pos
                             foreach (Curve c in crvlp)
                             {
                                 // The first point of the first loop starts the lists; Massiv takes
-                                // the first point's Y value, and that value is written as Hoehe
+                                // the first point's Z value, and that value is written as Hoehe
                                 // below.
                                 if(X =="")
                                 {
                                     X = Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, c.GetEndPoint(0).X).ToString("0.###");
                                     Y = Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, c.GetEndPoint(0).Y).ToString("0.###");
-                                    Massiv = Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, c.GetEndPoint(0).Y).ToString("0.###");
+                                    Massiv = Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, c.GetEndPoint(0).Z).ToString("0.###");
                                 }
                                 else
                                 {
