@@ -38,7 +38,7 @@ public class AddInTests
         // The class the ribbon button is bound to, in the DLL the button's path names.
         Assert.True(typeof(IExternalCommand).IsAssignableFrom(addIn.GetType("Rvt_to_Pos.MainCommand", true)));
 
-        XElement application = XDocument.Load(Manifest).Root.Elements("AddIn").Single(a => (string)a.Attribute("Type") == "Application");
+        XElement application = ManifestEntry("Application");
         Assert.Equal(Path.GetFileName(addIn.Location), application.Element("Assembly").Value);
         Assert.True(typeof(IExternalApplication).IsAssignableFrom(addIn.GetType(application.Element("FullClassName").Value, true)));
     }
@@ -92,7 +92,7 @@ public class AddInTests
     public void HostRunsTheManifestCommandOnTheModel()
     {
         string path = NewPath();
-        string command = XDocument.Load(Manifest).Root.Elements("AddIn").Single(a => (string)a.Attribute("Type") == "Command").Element("FullClassName").Value;
+        string command = ManifestEntry("Command").Element("FullClassName").Value;
         StringWriter printed = new StringWriter();
         Console.SetOut(printed);
         AnswerDialogs(path, "Save", () => { RevitHost.Program.Main(new[] { Manifest, SampleModel, command }); return 0; });
@@ -123,6 +123,11 @@ public class AddInTests
             "    Art =global projiziert", "        Wert1 =-1.5", "        Lastfall =LF-1");
         // The area condition after the point support writes nothing.
         Assert.Contains("    PosIdent =ТО-1\n  }\n[Belastung]\n", text);
+    }
+
+    private static XElement ManifestEntry(string type)
+    {
+        return XDocument.Load(Manifest).Root.Elements("AddIn").Single(a => (string)a.Attribute("Type") == type);
     }
 
     private static string NewPath()

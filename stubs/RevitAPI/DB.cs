@@ -85,7 +85,12 @@ namespace Autodesk.Revit.DB
 
         internal ElementId IdAttribute(string name)
         {
-            XAttribute attribute = m_xml.Attribute(name);
+            return IdAttribute(m_xml, name);
+        }
+
+        internal static ElementId IdAttribute(XElement xml, string name)
+        {
+            XAttribute attribute = xml.Attribute(name);
             return new ElementId(attribute == null ? -1 : int.Parse(attribute.Value, CultureInfo.InvariantCulture));
         }
 
@@ -229,7 +234,7 @@ namespace Autodesk.Revit.DB
         public IList<AnalyticalModelSketchComponent> GetAnalyticalModelSketchComponents()
         {
             return m_xml.Elements("Curve")
-                .Select(c => new AnalyticalModelSketchComponent(new ElementId(int.Parse(c.Attribute("Id").Value, CultureInfo.InvariantCulture))))
+                .Select(c => new AnalyticalModelSketchComponent(IdAttribute(c, "Id")))
                 .ToList();
         }
 
