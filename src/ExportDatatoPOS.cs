@@ -377,7 +377,7 @@ namespace Rvt_to_Pos
                     Console.WriteLine("        Lastfall-Typ =automatisch");
                     Console.WriteLine("        Nr =0");
                     Console.WriteLine("        Lastfall =LF-2");
-                    Console.WriteLine("        Name =(ПЭПЛ-1)-1");
+                    Console.WriteLine("        Name =(ПЭПЛ-"+kk+")-1");
                     Console.WriteLine("        Geometrie ={");
                     Console.WriteLine("          Typ =Polygon");
                     Console.WriteLine("          X =" + X);
@@ -385,8 +385,9 @@ namespace Rvt_to_Pos
                     Console.WriteLine("        }");
                     Console.WriteLine("      }");
                     Console.WriteLine("    }");
-                    Console.WriteLine("    PosIdent =ПЭПЛ-1");
+                    Console.WriteLine("    PosIdent ="+"ПЭПЛ-"+kk);
                     Console.WriteLine("  }");
+                    kk += 1;
 
                 }
 
@@ -548,6 +549,7 @@ namespace Rvt_to_Pos
                             Console.WriteLine("    Bauzustaende =");
                             Console.WriteLine("    PosIdent ="+"ТО-"+t);
                             Console.WriteLine("  }");
+                            t++;
                             break;
                         case BoundaryConditionsType.Line:
                             
