@@ -47,9 +47,10 @@ namespace Rvt_to_Pos
             string X = "", Y = "", Y_r = "";
             string Massiv = "";
 
-            // Console output is redirected into this StringWriter, so every Console.WriteLine
-            // below appends to the file text rather than to a console. The order of the WriteLine
-            // calls is the order of the file, so sections must not be moved.
+            // Console output is redirected into this StringWriter until the text is built, so every
+            // Console.WriteLine below appends to the file text rather than to a console. The order
+            // of the WriteLine calls is the order of the file, so sections must not be moved.
+            TextWriter consoleOut = Console.Out;
             StringWriter sw1 = new StringWriter();
             Console.SetOut(sw1);
             // The first line declares UTF-8 because the file carries Cyrillic names; the writer at
@@ -1082,6 +1083,8 @@ namespace Rvt_to_Pos
             }
               
             
+            // The text is built, so Console gets back the writer it had before the export.
+            Console.SetOut(consoleOut);
             // The save dialog opens only after the whole text is built, so cancelling loses the
             // export but still returns Succeeded.
             System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -1098,7 +1101,7 @@ namespace Rvt_to_Pos
                 // first line carries that information instead.
                 writer = new StreamWriter(saveFileDialog.FileName, false, encoding);
                 // The whole buffered text is written in one call; the file's contents are whatever
-                // was written to Console since the redirection above.
+                // was written to Console while it was redirected above.
                 writer.Write(sw1.ToString());
                 writer.Close();
             }

@@ -18,7 +18,8 @@ namespace RevitHost
         [STAThread]
         public static void Main(string[] args)
         {
-            // The export redirects Console.Out and leaves it so; the host keeps the writer it had.
+            // The export redirects Console.Out while it builds the file, and leaves it so if it
+            // fails there; the host keeps the writer it had.
             TextWriter output = Console.Out;
             string folder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
             XElement[] addIns = XDocument.Load(args[0]).Root.Elements("AddIn").ToArray();
