@@ -116,7 +116,7 @@ namespace Rvt_to_Pos
             Console.WriteLine("  VERSION =8.18.0 MicroFe 2019.0600");
             Console.WriteLine("  VersionRevitConverter=2020");          
             var dt = DateTime.Today;
-            Console.WriteLine("  Datum =" + @dt.Day + ":" + @dt.Month + ":" + @dt.Year);
+            Console.WriteLine("  Datum =" + dt.Day + ":" + dt.Month + ":" + dt.Year);
             Console.WriteLine("[Modell]");
             Console.WriteLine("  Typ =3");
             // SubTyp is 0 for a model without levels and 1 when the level groups above were
@@ -420,13 +420,13 @@ namespace Rvt_to_Pos
                             // listed direction adds one "Druck-/Zugfeder" to Art at the same
                             // position as its name in Fg, so both lists keep the same length and
                             // order.
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_X).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_X).AsInteger() == 0)
 
                             {
                                 s2 = s2 + "TransX";
                                 s1 = s1 + "Druck-/Zugfeder";
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Y).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Y).AsInteger() == 0)
 
                             {
                                 // The comma is added only when s2 already holds an entry, so the
@@ -446,7 +446,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Z).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Z).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -462,7 +462,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_X).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_X).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -478,7 +478,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Y).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Y).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -494,7 +494,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Z).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Z).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -560,14 +560,14 @@ namespace Rvt_to_Pos
                             Console.WriteLine("    Typ =Linienlager");
                             s1 = "";
                             s2 = "";
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_X).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_X).AsInteger() == 0)
 
                             {
                                 s2 = s2 + "TransX";
                                
                                 s1 = s1 + "Druck-/Zugfeder";
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Y).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Y).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -583,7 +583,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Z).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_TRANSLATION_Z).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -599,7 +599,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_X).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_X).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -615,7 +615,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Y).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Y).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -631,7 +631,7 @@ namespace Rvt_to_Pos
                                     s1 = s1 + "Druck-/Zugfeder";
                                 }
                             }
-                            if ((int)i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Z).AsInteger() == 0)
+                            if (i.get_Parameter(BuiltInParameter.STRUCTURAL_BOUNDARY_CONDITION_ROTATION_Z).AsInteger() == 0)
 
                             {
                                 if (s2 == "")
@@ -653,7 +653,7 @@ namespace Rvt_to_Pos
 
                             // Richtung is written only when the direction parameter is 1; any
                             // other value leaves the line out.
-                            if ((int)i.get_Parameter(BuiltInParameter.BOUNDARY_LINEAR_DIRECTION_PARAM).AsInteger() == 1)
+                            if (i.get_Parameter(BuiltInParameter.BOUNDARY_LINEAR_DIRECTION_PARAM).AsInteger() == 1)
                             {
                                 Console.WriteLine("    Richtung =global");
                             }
@@ -779,7 +779,7 @@ namespace Rvt_to_Pos
                 foreach (Element i in collector)
                 {
                     AnalyticalModelSurface am = i as AnalyticalModelSurface;
-                    if(am.HasOpenings().ToString() == "True")
+                    if(am.HasOpenings())
                     {
                         Console.WriteLine("  Aussparung ={");
                         Console.WriteLine("    Name =Стандарт");
@@ -831,7 +831,7 @@ namespace Rvt_to_Pos
                         Console.WriteLine("    Art =global");
                         // The load's load case number becomes the case reference "LF-n", for
                         // example case 3 gives "LF-3".
-                        LoadCase lc = ((LoadBase)(i as AreaLoad)).LoadCase;
+                        LoadCase lc = (i as AreaLoad).LoadCase;
                         Console.WriteLine("    Lastfall =LF-"+lc.Number);
                         Console.WriteLine("    FG =3");
                         Console.WriteLine("    Gen =0");
@@ -1067,7 +1067,7 @@ namespace Rvt_to_Pos
                         // written as the start and end values; for example -4000 becomes "-4".
                         Console.WriteLine("        Wert1 =" + ((i as LineLoad).ForceVector1.Z / 1000).ToString("0.###"));
                         Console.WriteLine("        Wert2 =" + ((i as LineLoad).ForceVector2.Z / 1000).ToString("0.###"));
-                        LoadCase lc = ((LoadBase)(i as LineLoad)).LoadCase;
+                        LoadCase lc = (i as LineLoad).LoadCase;
                         Console.WriteLine("        Lastfall =LF-"+lc.Number);
                         Console.WriteLine("        FG =3");
                         Console.WriteLine("      }");
