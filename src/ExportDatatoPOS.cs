@@ -42,7 +42,6 @@ namespace Rvt_to_Pos
         {
             
             UIDocument uidoc = uiApp.ActiveUIDocument;
-            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
             Document doc = uidoc.Document;
             string X = "", Y = "", Y_r = "";
             string Massiv = "";
@@ -170,8 +169,7 @@ namespace Rvt_to_Pos
                     AnalyticalModel am = i as AnalyticalModel;
                     // The analytical surface does not carry thickness or level, so the physical
                     // floor it belongs to is fetched for those.
-                    ElementId id = am.GetElementId();
-                    Element e = doc.GetElement(id);
+                    Element e = doc.GetElement(am.GetElementId());
                     // Core thickness converted to metres with at most three decimals; "0.###"
                     // always prints at least "0", for example 0.2 m becomes "0.2".
                     Console.WriteLine("        d =" + Unit.CovertFromAPI(DisplayUnitType.DUT_METERS,
@@ -201,8 +199,7 @@ namespace Rvt_to_Pos
                     Console.WriteLine("    Generierung ={");
                     Console.WriteLine("      X =0.000000");
                     Console.WriteLine("      Y =0.000000");
-                    ElementId levelId = e.LevelId;
-                    Element levelElement = doc.GetElement(levelId);
+                    Element levelElement = doc.GetElement(e.LevelId);
                     double z = Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, (levelElement as Level).Elevation);
                     Console.WriteLine("      Z =" + z.ToString("0.###"));
                     Console.WriteLine("      dr =0.500000");
@@ -239,10 +236,9 @@ namespace Rvt_to_Pos
                     Console.WriteLine("    Gelenk ={");
 
                     /*Находим контуры плит*/
-                    IList<AnalyticalModelSketchComponent > profile = new List<AnalyticalModelSketchComponent>();
                     // The sketch components give the slab's outline edges in order; each edge
                     // produces one "Seite" hinge block and one outline point.
-                    profile = (i as AnalyticalModelSurface).GetAnalyticalModelSketchComponents();
+                    IList<AnalyticalModelSketchComponent> profile = (i as AnalyticalModelSurface).GetAnalyticalModelSketchComponents();
 
 
 
@@ -264,7 +260,6 @@ namespace Rvt_to_Pos
                         Console.WriteLine("      }");
                         /*прохождение по плоскостям плит для получения контура*/
                         Element component = doc.GetElement(pF.GetComponentElementId());
-                        GeometryElement geomElem = component.get_Geometry(new Options());
                         //Get the location line of the wall
                         LocationCurve lc = component.Location as LocationCurve;
                         //Get the endpoints of the wall's location line
@@ -735,9 +730,7 @@ namespace Rvt_to_Pos
                             // The line support is written as a two-point polyline from the curve's
                             // end points, so an arc is stored as its chord.
                             Curve l = i.GetCurve();
-                            double l1 = l.GetEndPoint(0).X;
-                            double l2 = l.GetEndPoint(1).X;
-                            Console.WriteLine("      X =" + Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, l1).ToString("0.###") + " " + Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, l2).ToString("0.###"));
+                            Console.WriteLine("      X =" + Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, l.GetEndPoint(0).X).ToString("0.###") + " " + Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, l.GetEndPoint(1).X).ToString("0.###"));
                             Console.WriteLine("      Y =" + Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, l.GetEndPoint(0).Y).ToString("0.###") + " " + Unit.CovertFromAPI(DisplayUnitType.DUT_METERS, l.GetEndPoint(1).Y).ToString("0.###"));
                            
                             Console.WriteLine("    }");
@@ -751,8 +744,7 @@ namespace Rvt_to_Pos
                             // The support takes the level group of its host element, which must
                             // sit on a collected level, otherwise the lookup fails.
                             AnalyticalModel wall = i.HostElement;
-                            ElementId idA = wall.GetElementId();
-                            Element eA = doc.GetElement(idA);
+                            Element eA = doc.GetElement(wall.GetElementId());
                             Console.WriteLine("    Gruppe =" + levelsNameId[eA.LevelId.IntegerValue]);
                             Console.WriteLine("    Gruppen =");
                             Console.WriteLine("    Bauzustaende =");

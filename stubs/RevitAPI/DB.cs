@@ -77,12 +77,6 @@ namespace Autodesk.Revit.DB
             return attribute == null ? null : new Parameter(attribute.Value);
         }
 
-        /// <summary>The model file holds no solids, so every element's geometry is empty.</summary>
-        public GeometryElement get_Geometry(Options options)
-        {
-            return new GeometryElement();
-        }
-
         internal ElementId IdAttribute(string name)
         {
             return IdAttribute(m_xml, name);
@@ -199,14 +193,6 @@ namespace Autodesk.Revit.DB
         }
 
         public Curve Curve { get; private set; }
-    }
-
-    public class Options
-    {
-    }
-
-    public class GeometryElement
-    {
     }
 
     public class Plane

@@ -28,14 +28,6 @@ namespace Autodesk.Revit.Attributes
     }
 }
 
-namespace Autodesk.Revit.ApplicationServices
-{
-    /// <summary>The session's application; the add-in only takes hold of it.</summary>
-    public class Application
-    {
-    }
-}
-
 namespace Autodesk.Revit.UI
 {
     public enum Result { Cancelled, Succeeded, Failed }
@@ -67,11 +59,9 @@ namespace Autodesk.Revit.UI
         public UIApplication(Document activeDocument)
         {
             ActiveUIDocument = new UIDocument(activeDocument);
-            Application = new ApplicationServices.Application();
         }
 
         public UIDocument ActiveUIDocument { get; private set; }
-        public ApplicationServices.Application Application { get; private set; }
     }
 
     public class UIDocument
