@@ -54,10 +54,9 @@ namespace Rvt_to_Pos
         #region Create Ribbon Panel
         void CreateRibbonPanel(UIControlledApplication application)
         {
-            string tabName = "DrareZo";
-            // Despite the variable name, this creates a panel titled "DrareZo" on the standard
-            // add-ins tab, not a new tab.
-            RibbonPanel ribbonPanel = application.CreateRibbonPanel(tabName);
+            string panelName = "DrareZo";
+            // This creates a panel titled "DrareZo" on the standard add-ins tab, not a new tab.
+            RibbonPanel ribbonPanel = application.CreateRibbonPanel(panelName);
 
             ribbonPanel.Title = "DrareZo";
 

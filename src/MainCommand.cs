@@ -13,7 +13,7 @@ namespace Rvt_to_Pos
     public class MainCommand : IExternalCommand
     {
         #region Main Method
-        public static bool m_OpenFileDialogIsOpened = true;
+        public static bool m_SettingsDialogIsClosed = true;
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             try
@@ -22,9 +22,9 @@ namespace Rvt_to_Pos
                 {
                     // The flag stays false only while the modal dialog is open; an exception from
                     // ShowDialog leaves it false.
-                    m_OpenFileDialogIsOpened = false;
+                    m_SettingsDialogIsClosed = false;
                     exportSettings.ShowDialog();
-                    m_OpenFileDialogIsOpened = true;
+                    m_SettingsDialogIsClosed = true;
                     return Result.Succeeded;
                 }
             }
